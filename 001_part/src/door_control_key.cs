@@ -1,0 +1,146 @@
+using System;
+using UnityEngine;
+using System.Collections;
+
+[Serializable()]
+public class door_control_key : MonoBehaviour
+{
+	public door_control_key()
+	{
+		this.isAssign = true;
+	}
+
+	public virtual void Start()
+	{
+		this.sound = GameObject.Find("open_close_sound");
+		this.door_a = GameObject.FindGameObjectsWithTag("door_a");
+		this.door_b = GameObject.FindGameObjectsWithTag("door_b");
+		this.door_control = GameObject.FindGameObjectsWithTag("door_control");
+		// GetInt returns 0 for a missing key, so with nothing saved the level starts in state 0.
+		if (PlayerPrefs.GetInt("door_control_key_isOpen") == 0) 
+		{
+			door_control_key.isOpen = 0;
+			
+			foreach (GameObject ub in this.door_b)
+			{
+				ub.animation.Play("open");
+			}
+			// Only this switch is recoloured here; a touch recolours every door_control object.
+			this.renderer.material = this.green_ball;
+		}
+		else
+		{
+			door_control_key.isOpen = 1;
+			
+			foreach (GameObject ua in this.door_a)
+			{
+				ua.animation.Play("open");
+			}
+			this.renderer.material = this.red_ball;
+		}
+	}
+
+	public virtual void OnTriggerEnter(Collider other)
+	{
+		bool cond = true;
+		if (other.gameObject.tag == "Player")
+		{
+			if (door_control_key.isOpen == 0)
+			{
+				((AudioSource)(object)this.sound.GetComponent(typeof(AudioSource))).Play();
+				
+				foreach (GameObject ua in this.door_a)
+				{
+					ua.animation.Play("open");
+				}
+				
+				foreach (GameObject ub in this.door_b)
+				{
+					ub.animation.Play("close");
+				}
+				
+				foreach (GameObject uc in this.door_control)
+				{
+					uc.renderer.material = this.red_ball;
+				}
+				
+				if (this.isAssign == cond)
+				{
+					((Camera)(object)this.oldcam.GetComponent(typeof(Camera))).enabled = false;
+					((Camera)(object)this.newcam_a.GetComponent(typeof(Camera))).enabled = true;
+					((Camera)(object)this.newcam_b.GetComponent(typeof(Camera))).enabled = true;
+				}
+				door_control_key.isOpen = 1;
+				// Each touch starts its own timer, so after a second touch within 3 seconds the
+				// first timer switches the cameras back early.
+				StartCoroutine(this.reset());
+			}
+			else
+			{
+				((AudioSource)(object)this.sound.GetComponent(typeof(AudioSource))).Play();
+				
+				foreach (GameObject ud in this.door_a)
+				{
+					ud.animation.Play("close");
+				}
+				
+				foreach (GameObject ue in this.door_b)
+				{
+					ue.animation.Play("open");
+				}
+				
+				foreach (GameObject uf in this.door_control)
+				{
+					uf.renderer.material = this.green_ball;
+				}
+				
+				if (this.isAssign == cond)
+				{
+					((Camera)(object)this.oldcam.GetComponent(typeof(Camera))).enabled = false;
+					((Camera)(object)this.newcam_a.GetComponent(typeof(Camera))).enabled = true;
+					((Camera)(object)this.newcam_b.GetComponent(typeof(Camera))).enabled = true;
+				}
+				door_control_key.isOpen = 0;
+				StartCoroutine(this.reset());
+			}
+		}
+	}
+
+	public virtual IEnumerator reset()
+	{
+		bool cond= true;
+		yield return (object)new WaitForSeconds((float)3);
+		if (this.isAssign == cond)
+		{
+			((Camera)(object)this.oldcam.GetComponent(typeof(Camera))).enabled = true;
+			((Camera)(object)this.newcam_a.GetComponent(typeof(Camera))).enabled = false;
+			((Camera)(object)this.newcam_b.GetComponent(typeof(Camera))).enabled = false;
+		}
+	}
+	
+	public virtual void Main()
+	{
+		// Clearing isAssign skips every camera switch when oldcam is unassigned.
+		if (this.oldcam == null)
+		{
+			this.isAssign = false;
+		}
+	}
+	
+	private GameObject[] door_a;
+	private GameObject[] door_b;
+	private GameObject[] door_control;
+	private GameObject sound;
+	/// <summary>
+	/// Static, so every door_control_key shares one state and a touch on any switch flips it for
+	/// all. 0 means door_b open with green markers; 1 means door_a open with red.
+	/// </summary>
+	[NonSerialized()]
+	public static int isOpen;
+	public GameObject oldcam;
+	public GameObject newcam_a;
+	public GameObject newcam_b;
+	public Material green_ball;
+	public Material red_ball;
+	public bool isAssign;
+}
