@@ -8,9 +8,8 @@ public class stage_1a_active_trigger : MonoBehaviour {
 	}
 
 	public void OnTriggerEnter (Collider other) {
-		// Fires only when the player enters while game_center.door_control_key_isOpen equals
-		// exactly 1.
-		if (other.gameObject.tag == "Player" && game_center.door_control_key_isOpen == 1)
+		// Fires only when the player enters while door_control_key.isOpen equals exactly 1.
+		if (other.gameObject.tag == "Player" && door_control_key.isOpen == 1)
 			stage_2.gameObject.SetActive (true);
 	}
 
