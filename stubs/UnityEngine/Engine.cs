@@ -63,11 +63,7 @@ namespace UnityEngine {
 			Input.next_frame();
 			in_frame = true;
 			MonoBehaviour[] running = objects.Where(go => go.active).SelectMany(scripts).Where(script => script.enabled).ToArray();
-			foreach (MonoBehaviour script in running) {
-				if (script.started || !live(script)) continue;
-				script.started = true;
-				call(script, "Start", null);
-			}
+			foreach (MonoBehaviour script in running) start(script);
 			foreach (MonoBehaviour script in running)
 				if (script.started && live(script)) call(script, "Update", null);
 			foreach (routine waiting in coroutines.ToArray())
@@ -106,7 +102,10 @@ namespace UnityEngine {
 		/// <summary>The mover's controller hits the other object while moving in that direction.</summary>
 		public static void Hit(GameObject mover, GameObject other, Vector3 direction) {
 			ControllerColliderHit hit = new ControllerColliderHit(collider(other), direction);
-			foreach (MonoBehaviour script in scripts(mover)) call(script, "OnControllerColliderHit", hit);
+			foreach (MonoBehaviour script in scripts(mover)) {
+				start(script);
+				call(script, "OnControllerColliderHit", hit);
+			}
 		}
 
 		internal static MonoBehaviour[] scripts(GameObject go) {
@@ -172,6 +171,13 @@ namespace UnityEngine {
 			waiting.wake_time = Time.time + (wait == null ? 0 : wait.seconds);
 		}
 
+		/// <summary>Start, once, on a live script: before its first Update or its first trigger or hit.</summary>
+		static void start(MonoBehaviour script) {
+			if (script.started || !live(script)) return;
+			script.started = true;
+			call(script, "Start", null);
+		}
+
 		static bool live(MonoBehaviour script) {
 			return script.enabled && script.gameObject.active;
 		}
@@ -186,9 +192,13 @@ namespace UnityEngine {
 
 		/// <summary>The message goes to the scripts of both objects, each given the other's collider.</summary>
 		static void send(GameObject[] pair, string message) {
-			Collider first = collider(pair[0]), second = collider(pair[1]);
-			foreach (MonoBehaviour script in scripts(pair[0])) call(script, message, second);
-			foreach (MonoBehaviour script in scripts(pair[1])) call(script, message, first);
+			foreach (GameObject go in pair) {
+				Collider other = collider(ReferenceEquals(go, pair[0]) ? pair[1] : pair[0]);
+				foreach (MonoBehaviour script in scripts(go)) {
+					start(script);
+					call(script, message, other);
+				}
+			}
 		}
 
 		static void drop(GameObject go) {
