@@ -147,9 +147,9 @@ public static class scenes {
 		mirrored.player_body = robot.body;
 		mirrored.player_animator = robot.player_animator;
 		mirrored.falsePlayer = new GameObject("false_player");
-		mirrored.falsePlayer.transform.position = new Vector3(-1000, 0, 0);
 		mirrored.falsePlayer_body = new GameObject("false_body");
 		mirrored.falsePlayer_body.transform.parent = mirrored.falsePlayer.transform;
+		mirrored.falsePlayer.transform.position = new Vector3(-1000, 0, 0);
 		mirrored.falsePlayer_animator = mirrored.falsePlayer_body.AddComponent<Animator>();
 		mirrored.box_collider = mirror.GetComponent<BoxCollider>();
 		mirrored.false_stair = new GameObject("false_stair");
@@ -183,6 +183,7 @@ public static class scenes {
 		base_of_lift.transform.position = new Vector3(x, 0, 0);
 		GameObject platform = zone(name, "platform");
 		platform.transform.parent = base_of_lift.transform;
+		platform.transform.localPosition = Vector3.zero;
 		elevator ride = platform.AddComponent<elevator>();
 		ride.updown = 1;
 		ride.leftright = 2;
