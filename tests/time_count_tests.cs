@@ -9,8 +9,8 @@ public class time_count_tests {
 		time_count timer = null;
 		Engine.Build(() => {
 			timer = new GameObject("time_count").AddComponent<time_count>();
-			timer.gui = game.text("time");
-			timer.gui2 = game.text("stored_time");
+			timer.gui = new GameObject("time").AddComponent<GUIText>();
+			timer.gui2 = new GameObject("stored_time").AddComponent<GUIText>();
 		});
 		Assert.Equal(100f, PlayerPrefs.GetFloat("fullHP"));
 		Engine.Run(25);
