@@ -85,30 +85,19 @@ public class start_menu_touch_tests {
 		Assert.Equal("", GameObject.Find("gui_time_count").guiText.text);
 	}
 
-	[Fact]
-	public void achievements_and_leaderboard_pads_ask_for_a_login_first() {
+	[Theory]
+	[InlineData("achievementsTouchPad", "achievements shown", "loading...")]
+	[InlineData("leaderboard_TouchPad", "leaderboard shown", "loading...")]
+	[InlineData("saveTouchPad", "save loaded", "loading...")]
+	[InlineData("loadTouchPad", "save uploaded", "saving...")]
+	public void service_pads_ask_for_a_login_first_then_reach_the_service(string pad, string service, string shown) {
 		menu();
-		Assert.Equal("", game.play("tap achievementsTouchPad"));
+		Assert.Equal("", game.play("tap " + pad));
 		Assert.Equal("You have to login first", message);
 
 		game.play("wait 4", "tap loginTouchPad", "wait 4");
-		Assert.Contains("achievements shown", game.play("tap achievementsTouchPad"));
-		Assert.Equal("loading...", message);
-		Assert.Contains("leaderboard shown", game.play("wait 4", "tap leaderboard_TouchPad"));
-		Assert.Equal("loading...", message);
-	}
-
-	[Fact]
-	public void save_and_load_pads_ask_for_a_login_first_then_reach_the_service() {
-		menu();
-		Assert.Equal("", game.play("tap saveTouchPad"));
-		Assert.Equal("You have to login first", message);
-
-		game.play("wait 4", "tap loginTouchPad", "wait 4");
-		Assert.Contains("save loaded", game.play("tap saveTouchPad"));
-		Assert.Equal("loading...", message);
-		Assert.Contains("save uploaded", game.play("wait 4", "tap loadTouchPad"));
-		Assert.Equal("saving...", message);
+		Assert.Contains(service, game.play("tap " + pad));
+		Assert.Equal(shown, message);
 	}
 
 	[Fact]
