@@ -84,7 +84,7 @@ namespace UnityEngine {
 
 		/// <summary>Begins an overlap of two active objects with enabled colliders; false where none begins.</summary>
 		public static bool Enter(GameObject a, GameObject b) {
-			if (!a.active || !b.active || !collider(a).enabled || !collider(b).enabled || overlap(a, b) != null) return false;
+			if (!takes_triggers(a) || !takes_triggers(b) || overlap(a, b) != null) return false;
 			GameObject[] pair = { a, b };
 			overlaps.Add(pair);
 			send(pair, "OnTriggerEnter");
@@ -99,8 +99,9 @@ namespace UnityEngine {
 			return true;
 		}
 
-		/// <summary>The mover's controller hits the other object while moving in that direction.</summary>
+		/// <summary>The mover's controller hits the other object's collider while moving in that direction.</summary>
 		public static void Hit(GameObject mover, GameObject other, Vector3 direction) {
+			if (collider(other) == null) return;
 			ControllerColliderHit hit = new ControllerColliderHit(collider(other), direction);
 			foreach (MonoBehaviour script in scripts(mover)) {
 				start(script);
@@ -180,6 +181,11 @@ namespace UnityEngine {
 
 		static bool live(MonoBehaviour script) {
 			return script.enabled && script.gameObject.active;
+		}
+
+		static bool takes_triggers(GameObject go) {
+			Collider own = collider(go);
+			return go.active && own != null && own.enabled;
 		}
 
 		static Collider collider(GameObject go) {

@@ -16,10 +16,9 @@ namespace UnityEngine {
 
 		internal virtual bool alive { get { return !destroyed; } }
 
-		/// <summary>Copies the GameObject (or a component's GameObject) with its components and places it.</summary>
+		/// <summary>Copies the GameObject with its components and places it.</summary>
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) {
-			Component part = original as Component;
-			GameObject source = part != null ? part.gameObject : (GameObject)original;
+			GameObject source = (GameObject)original;
 			GameObject copy = new GameObject(source.name + "(Clone)") { tag = source.tag };
 			copy.activeSelf = source.activeSelf;
 			foreach (Component c in source.components)
@@ -27,7 +26,7 @@ namespace UnityEngine {
 			copy.transform.position = position;
 			copy.transform.eulerAngles = source.transform.eulerAngles;
 			Engine.wake(copy);
-			return part != null ? copy.GetComponent(part.GetType()) : copy;
+			return copy;
 		}
 
 		public static void Destroy(Object obj) {
@@ -140,7 +139,6 @@ namespace UnityEngine {
 	public class Component : Object {
 		public GameObject gameObject { get; internal set; }
 		public Transform transform { get { return gameObject.transform; } }
-		public string tag { get { return gameObject.tag; } set { gameObject.tag = value; } }
 
 		public override string name { get { return gameObject.name; } set { gameObject.name = value; } }
 
@@ -152,14 +150,6 @@ namespace UnityEngine {
 
 		public T GetComponent<T>() where T : Component {
 			return gameObject.GetComponent<T>();
-		}
-
-		public Component GetComponent(Type type) {
-			return gameObject.GetComponent(type);
-		}
-
-		public void SendMessage(string methodName, object value = null) {
-			gameObject.SendMessage(methodName, value);
 		}
 
 		public Animation animation { get { return gameObject.animation; } }
