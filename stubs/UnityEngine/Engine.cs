@@ -122,8 +122,7 @@ namespace UnityEngine {
 				call(script, "Awake", null);
 				call(script, "Main", null);
 			}
-			foreach (GameObject child in objects.ToArray())
-				if (ReferenceEquals(child.transform.parent, go.transform)) wake(child);
+			foreach (GameObject child in children(go)) wake(child);
 		}
 
 		/// <summary>Calls the script's method of that name, public or private; an IEnumerator result runs as a coroutine.</summary>
@@ -183,6 +182,10 @@ namespace UnityEngine {
 			return script.enabled && script.gameObject.active;
 		}
 
+		static GameObject[] children(GameObject go) {
+			return objects.Where(child => ReferenceEquals(child.transform.parent, go.transform)).ToArray();
+		}
+
 		static bool takes_triggers(GameObject go) {
 			Collider own = collider(go);
 			return go.active && own != null && own.enabled;
@@ -209,8 +212,7 @@ namespace UnityEngine {
 
 		static void drop(GameObject go) {
 			if (go.destroyed) return;
-			foreach (GameObject child in objects.ToArray())
-				if (ReferenceEquals(child.transform.parent, go.transform)) drop(child);
+			foreach (GameObject child in children(go)) drop(child);
 			objects.Remove(go);
 			go.destroyed = true;
 			coroutines.RemoveAll(waiting => ReferenceEquals(waiting.owner.gameObject, go));
