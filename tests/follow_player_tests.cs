@@ -15,10 +15,8 @@ public class follow_player_tests {
 		Assert.Equal(52, mirror.box_collider.size.z);
 		Assert.False(mirror.false_stair.activeSelf);
 
-		robot.player_animator.Play("move");
-		game.play("wait 0.1");
+		game.play("hold rightTouchPad 0.1");
 		Assert.True(mirror.falsePlayer_animator.GetBool("isMove"));
-		robot.player_animator.Play("idle");
 		game.play("wait 0.1");
 		Assert.False(mirror.falsePlayer_animator.GetBool("isMove"));
 

@@ -26,10 +26,10 @@ namespace UnityEngine {
 		}
 	}
 
-	/// <summary>Keeps its bools; its state is "idle" until another is played.</summary>
+	/// <summary>Keeps its bools and stands in for the robot's animator controller: its state is "fail"
+	/// while isFail is set, else "jump" while isJump, else "move" while isMove, else "idle".</summary>
 	public class Animator : Behaviour {
 		readonly Dictionary<string, bool> bools = new Dictionary<string, bool>();
-		string state = "idle";
 
 		public void SetBool(string name, bool value) {
 			bools[name] = value;
@@ -40,12 +40,8 @@ namespace UnityEngine {
 			return bools.TryGetValue(name, out value) && value;
 		}
 
-		public void Play(string stateName) {
-			state = stateName;
-		}
-
 		public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) {
-			return new AnimatorStateInfo(state);
+			return new AnimatorStateInfo(GetBool("isFail") ? "fail" : GetBool("isJump") ? "jump" : GetBool("isMove") ? "move" : "idle");
 		}
 	}
 
