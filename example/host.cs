@@ -72,7 +72,7 @@ public static class host {
 
 	/// <summary>
 	/// The level, the player's position, every shown text, the HP bar's and the control icon's
-	/// textures, and which of the game-over screen, the credits and the fades are on.
+	/// textures while shown, and which of the game-over screen, the credits and the fades are on.
 	/// </summary>
 	public static string status() {
 		GameObject player = GameObject.FindGameObjectsWithTag("Player").FirstOrDefault();
@@ -85,7 +85,7 @@ public static class host {
 
 	static string texture_of(string name) {
 		GameObject shown = GameObject.Find(name);
-		return shown != null && shown.guiTexture.texture != null ? shown.guiTexture.texture.name : "-";
+		return shown != null && shown.guiTexture.enabled && shown.guiTexture.texture != null ? shown.guiTexture.texture.name : "-";
 	}
 
 	static GameObject player() {
