@@ -101,8 +101,9 @@ namespace UnityEngine {
 
 		/// <summary>The mover's controller hits the other object's collider while moving in that direction.</summary>
 		public static void Hit(GameObject mover, GameObject other, Vector3 direction) {
-			if (collider(other) == null) return;
-			ControllerColliderHit hit = new ControllerColliderHit(collider(other), direction);
+			Collider hit_collider = collider(other);
+			if (hit_collider == null) return;
+			ControllerColliderHit hit = new ControllerColliderHit(hit_collider, direction);
 			foreach (MonoBehaviour script in scripts(mover)) {
 				start(script);
 				call(script, "OnControllerColliderHit", hit);
