@@ -2,6 +2,7 @@ using UnityEngine;
 using System.Collections.Generic;
 using System;
 using System.IO;
+using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
 
 public class in_game_save_load : MonoBehaviour
@@ -46,6 +47,7 @@ public class in_game_save_load : MonoBehaviour
         if (!string.IsNullOrEmpty(data))
         {
             BinaryFormatter bf = new BinaryFormatter();
+            bf.Binder = new save_binder();
             MemoryStream stream = new MemoryStream(Convert.FromBase64String(data));
             savedGames = (List<Game>)bf.Deserialize(stream);
             Debug.Log("load_success");
@@ -126,6 +128,7 @@ public class in_game_save_load : MonoBehaviour
         if (!string.IsNullOrEmpty(data))
         {
             BinaryFormatter bf = new BinaryFormatter();
+            bf.Binder = new save_binder();
             MemoryStream stream = new MemoryStream(Convert.FromBase64String(data));
             savedGames = (List<Game>)bf.Deserialize(stream);
             Debug.Log("load_success");
@@ -163,6 +166,17 @@ public class in_game_save_load : MonoBehaviour
             game_center.self_destroy = save.self_destroy_save;
             game_center.leaderboard_clear = save.leaderboard_clear_save;
             game_center.stage_zone = save.stage_zone_save;
+        }
+    }
+
+    //保存データの型（List<Game>とGame）だけを読み込み、ほかの型は作らずに止める
+    private class save_binder : SerializationBinder
+    {
+        public override Type BindToType(string assemblyName, string typeName)
+        {
+            Type type = Type.GetType(typeName + ", " + assemblyName);
+            if (type == typeof(List<Game>) || type == typeof(Game[]) || type == typeof(Game)) return type;
+            throw new SerializationException("not a save type: " + typeName);
         }
     }
 }
