@@ -33,13 +33,15 @@ public class door_control_key_tests {
 	}
 
 	[Fact]
-	public void a_second_touch_swaps_back_and_the_first_timer_ends_its_camera_view_early() {
+	public void a_second_touch_swaps_back_and_keeps_the_camera_view_for_3_seconds_more() {
 		game.stage();
 		game.play("enter door_control_key", "exit door_control_key", "wait 2", "enter door_control_key");
 		Assert.Equal(0, door_control_key.isOpen);
 		Assert.True(playing("door_a", "close") && playing("door_b", "open"));
 		Assert.Equal("green_ball", GameObject.Find("door_control_key").renderer.material.name);
 		game.play("wait 1.1");
+		Assert.False(camera_on("main_camera"));
+		game.play("wait 2");
 		Assert.True(camera_on("main_camera"));
 
 		game.reset();

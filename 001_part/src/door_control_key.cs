@@ -71,8 +71,8 @@ public class door_control_key : MonoBehaviour
 					((Camera)(object)this.newcam_b.GetComponent(typeof(Camera))).enabled = true;
 				}
 				door_control_key.isOpen = 1;
-				// Each touch starts its own timer, so after a second touch within 3 seconds the
-				// first timer switches the cameras back early.
+				// A new touch restarts the timer, so the cameras switch back 3 seconds after the last touch.
+				StopAllCoroutines();
 				StartCoroutine(this.reset());
 			}
 			else
@@ -101,6 +101,7 @@ public class door_control_key : MonoBehaviour
 					((Camera)(object)this.newcam_b.GetComponent(typeof(Camera))).enabled = true;
 				}
 				door_control_key.isOpen = 0;
+				StopAllCoroutines();
 				StartCoroutine(this.reset());
 			}
 		}

@@ -157,6 +157,10 @@ namespace UnityEngine {
 			coroutines.RemoveAll(waiting => !waiting.owner.gameObject.active);
 		}
 
+		internal static void stop_coroutines(MonoBehaviour owner) {
+			coroutines.RemoveAll(waiting => ReferenceEquals(waiting.owner, owner));
+		}
+
 		internal static void destroy(GameObject go) {
 			if (in_frame) doomed.Add(go);
 			else drop(go);

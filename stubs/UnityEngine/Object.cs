@@ -174,6 +174,10 @@ namespace UnityEngine {
 		public void StartCoroutine(IEnumerator routine) {
 			Engine.start_coroutine(this, routine);
 		}
+
+		public void StopAllCoroutines() {
+			Engine.stop_coroutines(this);
+		}
 	}
 
 	/// <summary>Position only: no rotation or scale. The world position is the parent's plus localPosition.</summary>
