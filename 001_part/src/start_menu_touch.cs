@@ -211,13 +211,13 @@ public class start_menu_touch : MonoBehaviour {
 		}
 
 		// Credits is not checked against credits_bool, because a second tap has to close the
-		// credits and unlock the menu.
+		// credits and unlock the menu; while something else locks the menu a tap does nothing.
 		if(Input.GetMouseButtonDown(0) && creditsTouchPad.IsFingerDown() && PlayerPrefs.GetInt("destroy") == 0){
 			if(!credits_bool){
 				credits_gui.SetActive(true);
 				credits_bool = true;
 			}
-			else{
+			else if(credits_gui.activeSelf){
 				credits_gui.SetActive(false);
 				credits_bool = false;
 			}
