@@ -42,12 +42,11 @@ public class door_control_key : MonoBehaviour
 
 	public virtual void OnTriggerEnter(Collider other)
 	{
-		bool cond = true;
 		if (other.gameObject.tag == "Player")
 		{
 			if (door_control_key.isOpen == 0)
 			{
-				((AudioSource)(object)this.sound.GetComponent(typeof(AudioSource))).Play();
+				this.sound.GetComponent<AudioSource>().Play();
 				
 				foreach (GameObject ua in this.door_a)
 				{
@@ -64,11 +63,11 @@ public class door_control_key : MonoBehaviour
 					uc.renderer.material = this.red_ball;
 				}
 				
-				if (this.isAssign == cond)
+				if (this.isAssign)
 				{
-					((Camera)(object)this.oldcam.GetComponent(typeof(Camera))).enabled = false;
-					((Camera)(object)this.newcam_a.GetComponent(typeof(Camera))).enabled = true;
-					((Camera)(object)this.newcam_b.GetComponent(typeof(Camera))).enabled = true;
+					this.oldcam.GetComponent<Camera>().enabled = false;
+					this.newcam_a.GetComponent<Camera>().enabled = true;
+					this.newcam_b.GetComponent<Camera>().enabled = true;
 				}
 				door_control_key.isOpen = 1;
 				// A new touch restarts the timer, so the cameras switch back 3 seconds after the last touch.
@@ -77,7 +76,7 @@ public class door_control_key : MonoBehaviour
 			}
 			else
 			{
-				((AudioSource)(object)this.sound.GetComponent(typeof(AudioSource))).Play();
+				this.sound.GetComponent<AudioSource>().Play();
 				
 				foreach (GameObject ud in this.door_a)
 				{
@@ -94,11 +93,11 @@ public class door_control_key : MonoBehaviour
 					uf.renderer.material = this.green_ball;
 				}
 				
-				if (this.isAssign == cond)
+				if (this.isAssign)
 				{
-					((Camera)(object)this.oldcam.GetComponent(typeof(Camera))).enabled = false;
-					((Camera)(object)this.newcam_a.GetComponent(typeof(Camera))).enabled = true;
-					((Camera)(object)this.newcam_b.GetComponent(typeof(Camera))).enabled = true;
+					this.oldcam.GetComponent<Camera>().enabled = false;
+					this.newcam_a.GetComponent<Camera>().enabled = true;
+					this.newcam_b.GetComponent<Camera>().enabled = true;
 				}
 				door_control_key.isOpen = 0;
 				StopAllCoroutines();
@@ -109,13 +108,12 @@ public class door_control_key : MonoBehaviour
 
 	public virtual IEnumerator reset()
 	{
-		bool cond= true;
-		yield return (object)new WaitForSeconds((float)3);
-		if (this.isAssign == cond)
+		yield return new WaitForSeconds(3);
+		if (this.isAssign)
 		{
-			((Camera)(object)this.oldcam.GetComponent(typeof(Camera))).enabled = true;
-			((Camera)(object)this.newcam_a.GetComponent(typeof(Camera))).enabled = false;
-			((Camera)(object)this.newcam_b.GetComponent(typeof(Camera))).enabled = false;
+			this.oldcam.GetComponent<Camera>().enabled = true;
+			this.newcam_a.GetComponent<Camera>().enabled = false;
+			this.newcam_b.GetComponent<Camera>().enabled = false;
 		}
 	}
 	
