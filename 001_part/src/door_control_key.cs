@@ -21,9 +21,9 @@ public class door_control_key : MonoBehaviour
 		{
 			door_control_key.isOpen = 0;
 			
-			foreach (GameObject ub in this.door_b)
+			foreach (GameObject door in this.door_b)
 			{
-				ub.animation.Play("open");
+				door.animation.Play("open");
 			}
 			// Only this switch is recoloured here; a touch recolours every door_control object.
 			this.renderer.material = this.green_ball;
@@ -32,9 +32,9 @@ public class door_control_key : MonoBehaviour
 		{
 			door_control_key.isOpen = 1;
 			
-			foreach (GameObject ua in this.door_a)
+			foreach (GameObject door in this.door_a)
 			{
-				ua.animation.Play("open");
+				door.animation.Play("open");
 			}
 			this.renderer.material = this.red_ball;
 		}
@@ -48,19 +48,19 @@ public class door_control_key : MonoBehaviour
 			{
 				this.sound.GetComponent<AudioSource>().Play();
 				
-				foreach (GameObject ua in this.door_a)
+				foreach (GameObject door in this.door_a)
 				{
-					ua.animation.Play("open");
+					door.animation.Play("open");
 				}
 				
-				foreach (GameObject ub in this.door_b)
+				foreach (GameObject door in this.door_b)
 				{
-					ub.animation.Play("close");
+					door.animation.Play("close");
 				}
 				
-				foreach (GameObject uc in this.door_control)
+				foreach (GameObject control in this.door_control)
 				{
-					uc.renderer.material = this.red_ball;
+					control.renderer.material = this.red_ball;
 				}
 				
 				if (this.isAssign)
@@ -78,19 +78,19 @@ public class door_control_key : MonoBehaviour
 			{
 				this.sound.GetComponent<AudioSource>().Play();
 				
-				foreach (GameObject ud in this.door_a)
+				foreach (GameObject door in this.door_a)
 				{
-					ud.animation.Play("close");
+					door.animation.Play("close");
 				}
 				
-				foreach (GameObject ue in this.door_b)
+				foreach (GameObject door in this.door_b)
 				{
-					ue.animation.Play("open");
+					door.animation.Play("open");
 				}
 				
-				foreach (GameObject uf in this.door_control)
+				foreach (GameObject control in this.door_control)
 				{
-					uf.renderer.material = this.green_ball;
+					control.renderer.material = this.green_ball;
 				}
 				
 				if (this.isAssign)
