@@ -37,14 +37,12 @@ public class start_menu_touch : MonoBehaviour {
 	
 	void  Start (){
 
-		int w_scaled = Screen.width;
 		Rect inset = credits_gui.guiTexture.pixelInset;
-		inset.width = w_scaled;
+		inset.width = Screen.width;
 		credits_gui.guiTexture.pixelInset = inset;
 
-		int h_scaled = Screen.height;
 		inset = credits_gui.guiTexture.pixelInset;
-		inset.height = h_scaled;
+		inset.height = Screen.height;
 		credits_gui.guiTexture.pixelInset = inset;
 		
 		// auto_login of 1 means signed in; the static islogin keeps the login call to once even
@@ -197,9 +195,8 @@ public class start_menu_touch : MonoBehaviour {
 		// 60 fps a full-alpha pad takes about 17 seconds.
 		if(recycleTouchPad.IsFingerDown() && !recycle_off){
 		
-			float a	= recycleTouchPad.guiTexture.color.a - 0.001f;
 			Color cb = recycleTouchPad.guiTexture.color;
-			cb.a = a;
+			cb.a -= 0.001f;
 			recycleTouchPad.guiTexture.color = cb;
 			// The recycle pad runs only once per scene; afterwards the control icon returns to
 			// type1 and the white_black fade starts.

@@ -9,14 +9,12 @@ public class white_black : MonoBehaviour {
 	
 	void  Start (){
 	
-		int w_scaled = Screen.width;
 		Rect inset = gui.guiTexture.pixelInset;
-		inset.width = w_scaled;
+		inset.width = Screen.width;
 		gui.guiTexture.pixelInset = inset;
 
-		int h_scaled = Screen.height;
 		inset = gui.guiTexture.pixelInset;
-		inset.height = h_scaled;
+		inset.height = Screen.height;
 		gui.guiTexture.pixelInset = inset;
 		
 		StartCoroutine(Restart());
@@ -24,9 +22,8 @@ public class white_black : MonoBehaviour {
 
 	void Update(){		
 		// 0.0025 per frame reaches full alpha in 400 frames, about 6.7 seconds at 60 fps.
-		float a	= gui.guiTexture.color.a	+ 0.0025f;
 		Color cb = gui.guiTexture.color;
-		cb.a = a;
+		cb.a += 0.0025f;
 		gui.guiTexture.color = cb;
 	}
 	IEnumerator Restart() {

@@ -16,14 +16,12 @@ public class white_black_start_menu : MonoBehaviour {
 		if(PlayerPrefs.GetInt("auto_login") == 1) StartCoroutine(autologin());
 		
 		start_menu_touch.credits_bool = true;
-		int w_scaled = Screen.width;
 		Rect inset = gui.guiTexture.pixelInset;
-		inset.width = w_scaled;
+		inset.width = Screen.width;
 		gui.guiTexture.pixelInset = inset;
 
-		int h_scaled = Screen.height;
 		inset = gui.guiTexture.pixelInset;
-		inset.height = h_scaled;
+		inset.height = Screen.height;
 		gui.guiTexture.pixelInset = inset;
 		
 			
@@ -42,9 +40,8 @@ public class white_black_start_menu : MonoBehaviour {
 			gameObject.SetActive(false);
 		}
 		
-		float a	= gui.guiTexture.color.a - 0.0025f;
 		Color cb = gui.guiTexture.color;
-		cb.a = a;
+		cb.a -= 0.0025f;
 		gui.guiTexture.color = cb;
 	}
 	
